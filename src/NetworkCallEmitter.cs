@@ -28,35 +28,35 @@ public class NetworkCallEmitter : MonoBehaviour {
     public void DestroyMob(int id) {
         // Every forwarder except UpdateGaze expects SetNetworkCalls to have run first; only
         // UpdateGaze checks for null.
-        networkCalls.CallRpcDestroyMob(id);
+        networkCalls.RpcDestroyMob(id);
     }
 
     public void TransformMob(int id) {
-        networkCalls.CallRpcTransformMob(id);
+        networkCalls.RpcTransformMob(id);
     }
 
     public void UpdateTime(float timeRemaining) {
-        networkCalls.CallRpcUpdateTime(timeRemaining);
+        networkCalls.RpcUpdateTime(timeRemaining);
     }
 
     public void UpdateAmmunition(int ammunition) {
-        networkCalls.CallRpcUpdateAmmunition(ammunition);
+        networkCalls.RpcUpdateAmmunition(ammunition);
     }
 
     public void UpdateGaze(Vector3 gaze) {
         // Gaze updates are dropped until a NetworkCalls has been set.
-        if (networkCalls != null) networkCalls.CallRpcUpdateGaze(gaze);
+        if (networkCalls != null) networkCalls.RpcUpdateGaze(gaze);
     }
 
     public void UsePowerUp(int type) {
-        networkCalls.CallRpcUsePowerUp(type);
+        networkCalls.RpcUsePowerUp(type);
     }
 
     public void Stop(bool victory) {
-        networkCalls.CallRpcStop(victory);
+        networkCalls.RpcStop(victory);
     }
 
     public void Replay() {
-        networkCalls.CallRpcReplay();
+        networkCalls.RpcReplay();
     }
 }

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class AudioController : MonoBehaviour
+{
+    public AudioSource powerUpSound;
+
+    public void PlayPowerUpSound()
+    {
+        powerUpSound.Play();
+    }
+}
