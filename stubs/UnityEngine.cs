@@ -14,7 +14,7 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original) where T : Object
         {
-            GameObject source = original as GameObject ?? ((Component)(Object)original).gameObject;
+            GameObject source = Root(original);
             GameObject copy = source.Copy();
             return original is GameObject ? (T)(Object)copy : (T)(Object)copy.components[source.components.IndexOf((Component)(Object)original)];
         }
@@ -22,9 +22,8 @@ namespace UnityEngine
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
             T copy = Instantiate(original);
-            Transform transform = copy is GameObject ? ((GameObject)(Object)copy).transform : ((Component)(Object)copy).transform;
-            transform.position = position;
-            transform.rotation = rotation;
+            Root(copy).transform.position = position;
+            Root(copy).transform.rotation = rotation;
             return copy;
         }
 
@@ -35,13 +34,12 @@ namespace UnityEngine
 
         public static T[] FindObjectsOfType<T>() where T : Object
         {
-            return Engine.objects.Where(o => o.activeSelf && !o.destroyed).SelectMany(o => o.components).OfType<T>().ToArray();
+            return Engine.objects.Where(o => o.activeSelf).SelectMany(o => o.components).OfType<T>().ToArray();
         }
 
         public static void DontDestroyOnLoad(Object target)
         {
-            GameObject root = target as GameObject ?? ((Component)target).gameObject;
-            root.persistent = true;
+            Root(target).persistent = true;
         }
 
         public static void Destroy(Object obj)
@@ -57,6 +55,11 @@ namespace UnityEngine
         public static void DestroyImmediate(Object obj)
         {
             Engine.Remove(obj);
+        }
+
+        static GameObject Root(Object target)
+        {
+            return target as GameObject ?? ((Component)target).gameObject;
         }
     }
 
