@@ -68,7 +68,7 @@ namespace UnityEngine
 
             foreach (MonoBehaviour behaviour in Live().Where(b => !b.started))
             {
-                if (IsLive(behaviour) && !behaviour.started)
+                if (IsLive(behaviour))
                 {
                     behaviour.started = true;
                     Call(behaviour, "Start");

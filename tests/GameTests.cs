@@ -6,11 +6,6 @@ using static World;
 
 public class GameTests
 {
-    static string TextOf(string name)
-    {
-        return Named<Text>(name).text;
-    }
-
     static MobBehaviour[] Mobs()
     {
         return Object.FindObjectsOfType<MobBehaviour>();

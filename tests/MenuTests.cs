@@ -7,11 +7,6 @@ using static World;
 
 public class MenuTests
 {
-    static string TextOf(string name)
-    {
-        return Named<Text>(name).text;
-    }
-
     [Fact]
     public void SplashOpensTheMenuAfterItsDisplayTimeAndEscapeQuits()
     {

@@ -67,6 +67,11 @@ public static class World
         return System.Array.Find(Object.FindObjectsOfType<T>(), c => c.name == name);
     }
 
+    public static string TextOf(string name)
+    {
+        return Named<Text>(name).text;
+    }
+
     public static void Near(Vector3 expected, Vector3 actual)
     {
         Assert.InRange(Vector3.Distance(expected, actual), 0, 0.01f);
