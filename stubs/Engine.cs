@@ -17,6 +17,7 @@ namespace UnityEngine
         static Dictionary<string, Action> scenes = new Dictionary<string, Action>();
         static List<Component> awakeQueue;
         static HashSet<KeyCode> nextKeysUp = new HashSet<KeyCode>();
+        static HashSet<int> nextButtonsDown = new HashSet<int>(), nextButtonsUp = new HashSet<int>();
         static float clock;
         internal static string activeScene, sceneToLoad;
 
@@ -59,12 +60,29 @@ namespace UnityEngine
             nextKeysUp.Add(key);
         }
 
+        /// <summary>
+        /// A mouse button, the Cardboard trigger being 0, pressed during the next frame.
+        /// </summary>
+        public static void ButtonDown(int button)
+        {
+            nextButtonsDown.Add(button);
+        }
+
+        public static void ButtonUp(int button)
+        {
+            nextButtonsUp.Add(button);
+        }
+
         public static void Frame(float deltaTime)
         {
             Time.deltaTime = deltaTime;
             clock += deltaTime;
             Input.keysUp = nextKeysUp;
             nextKeysUp = new HashSet<KeyCode>();
+            Input.buttonsDown = nextButtonsDown;
+            nextButtonsDown = new HashSet<int>();
+            Input.buttonsUp = nextButtonsUp;
+            nextButtonsUp = new HashSet<int>();
 
             foreach (MonoBehaviour behaviour in Live().Where(b => !b.started))
             {
@@ -88,6 +106,8 @@ namespace UnityEngine
             foreach (Object obj in destroyQueue.ToList()) Remove(obj);
             destroyQueue.Clear();
             Input.keysUp.Clear();
+            Input.buttonsDown.Clear();
+            Input.buttonsUp.Clear();
             if (sceneToLoad != null)
             {
                 string name = sceneToLoad;
@@ -106,6 +126,8 @@ namespace UnityEngine
             timers.Clear();
             scenes.Clear();
             nextKeysUp.Clear();
+            nextButtonsDown.Clear();
+            nextButtonsUp.Clear();
             PlayerPrefs.values.Clear();
             activeScene = sceneToLoad = null;
             Application.quitRequested = false;

@@ -320,10 +320,21 @@ namespace UnityEngine
     public static class Input
     {
         internal static HashSet<KeyCode> keysUp = new HashSet<KeyCode>();
+        internal static HashSet<int> buttonsDown = new HashSet<int>(), buttonsUp = new HashSet<int>();
 
         public static bool GetKeyUp(KeyCode key)
         {
             return keysUp.Contains(key);
+        }
+
+        public static bool GetMouseButtonDown(int button)
+        {
+            return buttonsDown.Contains(button);
+        }
+
+        public static bool GetMouseButtonUp(int button)
+        {
+            return buttonsUp.Contains(button);
         }
     }
 
@@ -398,6 +409,11 @@ namespace UnityEngine
     public static class Physics
     {
         public static Vector3 gravity = new Vector3(0, -9.81f, 0);
+
+        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo)
+        {
+            return Raycast(origin, direction, out hitInfo, float.PositiveInfinity);
+        }
 
         /// <summary>
         /// The nearest box collider that the ray enters within maxDistance; one the ray starts inside is
