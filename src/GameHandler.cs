@@ -97,6 +97,28 @@ public class GameHandler : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// Called by a monster that an orb killed; in multiplayer the opponent is told.
+    /// </summary>
+    public void MobKilled(int id)
+    {
+        if (emitter != null)
+        {
+            emitter.DestroyMob(id);
+        }
+    }
+
+    /// <summary>
+    /// Called by a harmless monster that an orb turned harmful; in multiplayer the opponent is told.
+    /// </summary>
+    public void MobTransformed(int id)
+    {
+        if (emitter != null)
+        {
+            emitter.TransformMob(id);
+        }
+    }
+
     protected virtual void EndGame(bool victory)
     {
         gameState = GAMESTATES.ENDED;

@@ -2,11 +2,14 @@ using UnityEngine;
 
 /// <summary>
 /// A monster that walks from its spawn point straight at the player, who stands at the origin. It
-/// moves only during play; within reach of the player it ends the game.
+/// moves only during play; within reach of the player it ends the game. Orbs take its health one a
+/// hit; a harmless one only vanishes at the player, until a hit turns it harmful.
 /// </summary>
 public class MobBehaviour : MonoBehaviour
 {
     public float reach = 1;
+    public int health = 1;
+    public bool harmless;
 
     float moveSpeed;
     Vector3 direction;
@@ -40,7 +43,33 @@ public class MobBehaviour : MonoBehaviour
 
             if (transform.position.magnitude <= reach)
             {
-                gameHandler.MobReachedPlayer();
+                if (harmless)
+                {
+                    Destroy(gameObject);
+                }
+                else
+                {
+                    gameHandler.MobReachedPlayer();
+                }
+            }
+        }
+    }
+
+    public void Hit()
+    {
+        if (harmless)
+        {
+            harmless = false;
+            gameHandler.MobTransformed(id);
+        }
+        else
+        {
+            health = health - 1;
+
+            if (health <= 0)
+            {
+                Destroy(gameObject);
+                gameHandler.MobKilled(id);
             }
         }
     }

@@ -11,6 +11,13 @@ public class GameTests
         return Object.FindObjectsOfType<MobBehaviour>();
     }
 
+    static void Shoot(Vector3 direction)
+    {
+        Look(direction);
+        Trigger(true);
+        Trigger(false);
+    }
+
     [Fact]
     public void SinglePlayerGameRunsFromPlayToGameOverAndReplay()
     {
@@ -121,6 +128,69 @@ public class GameTests
         Near(new Vector3(0, 0, -1), mobs[0].transform.forward);
         Run(1);
         Near(new Vector3(0, 0, 9), mobs[0].transform.position);
+    }
+
+    [Fact]
+    public void HeldTriggerShowsTheArcAndReleaseShootsAnOrbForOneAmmunition()
+    {
+        StartGame(true);
+        Find<PlayButton>().Fire();
+        LineRenderer arc = Find<LineRenderer>();
+        Look(new Vector3(0, 1, 1));
+        Trigger(true);
+        Run(0.5f);
+        Assert.True(arc.positionCount > 2);
+
+        Trigger(false);
+        Assert.Equal(2, arc.positionCount);
+        Assert.Single(Object.FindObjectsOfType<Orb>());
+        Assert.Equal("9 ", TextOf("Ammunition"));
+
+        Run(3);
+        Assert.Empty(Object.FindObjectsOfType<Orb>());
+        for (int i = 0; i < 9; i++) Find<GameHandler>().UseAmmunition();
+        Shoot(new Vector3(0, 1, 1));
+        Assert.Empty(Object.FindObjectsOfType<Orb>());
+    }
+
+    [Fact]
+    public void AnOrbKillsAOneHitMonsterWhileAStrongerOneTakesThree()
+    {
+        StartGame(true, 0);
+        Find<PlayButton>().Fire();
+        MobSpawning mobSpawning = Find<MobSpawning>();
+        mobSpawning.SpawnMob(1, 1, 1);
+        mobSpawning.SpawnMob(4, 2, 2);
+        Shoot(new Vector3(0, 1, 1));
+        Shoot(new Vector3(1, 1, 0));
+        Shoot(new Vector3(1, 1, 0));
+        Run(1.5f);
+        Assert.StartsWith("Monster 4", Assert.Single(Mobs()).name);
+
+        Shoot(new Vector3(1, 1, 0));
+        Run(1.5f);
+        Assert.Empty(Mobs());
+        Assert.Equal(GameHandler.GAMESTATES.PLAY, GameHandler.gameState);
+    }
+
+    [Fact]
+    public void AHarmlessMonsterTurnsHarmfulWhenHitAndOtherwiseOnlyVanishesAtThePlayer()
+    {
+        StartGame(false, 0);
+        Find<GameHandler>().Play();
+        MobSpawning mobSpawning = Find<MobSpawning>();
+        mobSpawning.SpawnMob(2, 1, 1);
+        mobSpawning.SpawnMob(2, 2, 2);
+        Shoot(new Vector3(0, 1, 1));
+        Run(1.5f);
+        Assert.Equal(new[] { false, true }, Mobs().Select(m => m.harmless));
+
+        Mobs()[1].ChangeSpeed(10);
+        Run(1);
+        Assert.Equal(GameHandler.GAMESTATES.PLAY, GameHandler.gameState);
+        Assert.Single(Mobs()).ChangeSpeed(10);
+        Run(1);
+        Assert.Equal(GameHandler.GAMESTATES.ENDED, GameHandler.gameState);
     }
 
     [Fact]

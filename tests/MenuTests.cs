@@ -98,6 +98,27 @@ public class MenuTests
     }
 
     [Fact]
+    public void GazeHoldsTheButtonLookedAtAndTheTriggerFiresIt()
+    {
+        Start("MenuScene");
+        Look("Couch Mode");
+        Run(0.5f);
+        Assert.InRange(Named<Transform>("Couch Mode bar").localScale.x, 0.4f, 0.6f);
+
+        Look("Network");
+        Run(0.1f);
+        Assert.Equal(1, Named<Transform>("Couch Mode bar").localScale.x);
+        Trigger(true);
+        Trigger(false);
+        Assert.False(Find<Manager>().useBluetooth);
+        Assert.False(Find<GameModeInfo>().couchMode);
+
+        Look("Couch Mode");
+        Run(1.1f);
+        Assert.True(Find<GameModeInfo>().couchMode);
+    }
+
+    [Fact]
     public void CreditsShowSixPagesThenHideAndDoNotRestartWhilePlaying()
     {
         Start("MenuScene");

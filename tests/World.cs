@@ -52,6 +52,30 @@ public static class World
         Run(2.5f);
     }
 
+    /// <summary>
+    /// Turns the head: the camera faces the named object, or along a direction.
+    /// </summary>
+    public static void Look(string name)
+    {
+        Transform camera = Find<PlayerController>().transform;
+        Look(Named<Transform>(name).position - camera.position);
+    }
+
+    public static void Look(Vector3 direction)
+    {
+        Find<PlayerController>().transform.forward = direction;
+    }
+
+    /// <summary>
+    /// The trigger pressed, or released, during the next frame.
+    /// </summary>
+    public static void Trigger(bool down)
+    {
+        if (down) Engine.ButtonDown(0);
+        else Engine.ButtonUp(0);
+        Run(0.1f);
+    }
+
     public static void Run(float seconds)
     {
         for (int i = 0; i < (int)System.Math.Round(seconds * 10); i++) Engine.Frame(0.1f);
@@ -92,14 +116,17 @@ public static class World
     static void Button<T>(string name) where T : UIElement, new()
     {
         GameObject button = With<Text>(name);
+        // Side by side high in front of the player, above the orbs' arcs.
+        button.transform.position = new Vector3(2 * Object.FindObjectsOfType<UIElement>().Length, 6, 3);
         button.AddComponent<BoxCollider>();
         dynamic element = button.AddComponent<T>();
         element.holdTime = 1f;
         element.progressImage = new GameObject(name + " bar").AddComponent<Image>();
     }
 
-    static void FadeIn(GameObject camera)
+    static void Head(GameObject camera)
     {
+        camera.AddComponent<PlayerController>();
         CameraEffectFadeIn fade = camera.AddComponent<CameraEffectFadeIn>();
         fade.fadeImage = camera.AddComponent<Image>();
         fade.fadeTime = 1;
@@ -107,7 +134,7 @@ public static class World
 
     static void Menu()
     {
-        FadeIn(new GameObject("Camera"));
+        Head(new GameObject("Camera"));
         GameObject player = Engine.Prefab("Player");
         player.AddComponent<NetworkCalls>();
         new GameObject("Manager").AddComponent<Manager>().playerPrefab = player;
@@ -136,7 +163,7 @@ public static class World
     {
         GameObject tripod = new GameObject("Tripod");
         GameObject camera = new GameObject("Camera");
-        FadeIn(camera);
+        Head(camera);
         camera.AddComponent<CameraEffectDarken>().darkenImage = new GameObject("Darken").AddComponent<Image>();
         camera.AddComponent<LineRenderer>();
         BentLaser laser = camera.AddComponent<BentLaser>();
@@ -144,6 +171,9 @@ public static class World
         laser.fireStrenght = 10;
         laser.iterations = 30;
         laser.displayLength = 1;
+        GameObject orb = Engine.Prefab("Orb");
+        orb.AddComponent<Orb>().lifeTime = 3;
+        camera.GetComponent<PlayerController>().orb = orb;
 
         GameObject message = With<Text>("Message");
         GameHandler gameHandler = single ? message.AddComponent<GameHandlerSP>() : message.AddComponent<GameHandler>();
@@ -202,7 +232,9 @@ public static class World
     {
         GameObject mob = Engine.Prefab("Monster " + type);
         mob.AddComponent<BoxCollider>();
-        mob.AddComponent<MobBehaviour>();
+        MobBehaviour behaviour = mob.AddComponent<MobBehaviour>();
+        behaviour.health = type == 4 ? 3 : 1;
+        behaviour.harmless = type == 2;
         return mob;
     }
 }
