@@ -68,8 +68,13 @@ public class MenuHandler : MonoBehaviour
 
             if (type == 1)
             {
-                // Multiplayer starts hosting before the scene loads. The earlier TerminateServer
-                // clears any host already running.
+                // Multiplayer starts hosting before the scene loads, with the Bluetooth server first
+                // when Bluetooth is chosen. The earlier TerminateServer clears any host already
+                // running.
+                if (FindObjectOfType<Manager>().useBluetooth)
+                {
+                    InitializeBluetoothServer();
+                }
                 InstantiateServer();
                 Invoke("LoadMultiplayer", 2);
             }

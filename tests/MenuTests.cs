@@ -160,16 +160,23 @@ public class MenuTests
         StartGame(false);
         Assert.Equal("GameScene", Scene());
         Assert.Single(Object.FindObjectsOfType<NetworkCalls>());
+        Assert.Equal(BluetoothMultiplayerMode.Server, AndroidBluetoothMultiplayer.GetCurrentMode());
         // The game scene sends its ammunition through the emitter, which needs the link.
         Find<NetworkCallEmitter>().UpdateGaze(new Vector3(0, 0, 1));
         Assert.Equal("10 ", TextOf("Ammunition"));
+
+        Start("MenuScene");
+        Find<ToggleNetwork>().Fire();
+        Find<StartGameButtonMP>().Fire();
+        Run(2.5f);
+        Assert.Single(Object.FindObjectsOfType<NetworkCalls>());
+        Assert.Equal(BluetoothMultiplayerMode.None, AndroidBluetoothMultiplayer.GetCurrentMode());
     }
 
     [Fact]
     public void BackInTheMenuHostsLeftFromAGameAreStoppedAndEscapeQuits()
     {
         StartGame(false);
-        Find<HostBluetoothServer>().HostServer();
         Assert.Equal(BluetoothMultiplayerMode.Server, AndroidBluetoothMultiplayer.GetCurrentMode());
         Find<GameHandler>().Exit();
         Run(2.5f);
