@@ -323,7 +323,7 @@ public class GameTests
 
         GameObject box = new GameObject("Box");
         box.AddComponent<BoxCollider>();
-        box.transform.position = new Vector3(0, 0, 3);
+        box.transform.position = new Vector3(0, 1.6f, 3);
         Run(0.1f);
         Assert.Equal(8, line.positionCount);
 

@@ -26,12 +26,12 @@ public class MenuTests
     public void TextsFollowTheSystemLanguage()
     {
         Start("MenuScene");
-        Assert.Equal("Play Solo", TextOf("Title"));
+        Assert.Equal("Play Solo", TextOf("Play Solo"));
         Assert.Equal("English", TextOf("Language"));
         Assert.Equal("Couch Mode\nOff", TextOf("Couch Mode"));
 
         Start("MenuScene", "zh-CN");
-        Assert.Equal("独自玩", TextOf("Title"));
+        Assert.Equal("独自玩", TextOf("Play Solo"));
         Assert.Equal("Chinese", TextOf("Language"));
         Assert.Equal("00:00 分钟", TextOf("Best"));
         Assert.Throws<KeyNotFoundException>(() => Language.GetWord("9.9.9"));

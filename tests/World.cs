@@ -10,7 +10,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Builds the game's scenes from its classes with the fields a scene would set, and steps frames.
+/// Loads the example host's scenes, with the monsters' speed set by the test, and steps frames.
 /// </summary>
 public static class World
 {
@@ -32,8 +32,7 @@ public static class World
         Random.InitState(1);
         CultureInfo.CurrentUICulture = new CultureInfo(culture);
         mobSpeed = 1;
-        Engine.AddScene("SplashScene", () => new GameObject("Splash").AddComponent<DisplaySplash>().displayTime = 1);
-        Engine.AddScene("MenuScene", Menu);
+        Scenes.Register();
         Engine.AddScene("GameSceneSingleplayer", () => Game(true));
         Engine.AddScene("GameScene", () => Game(false));
         Engine.LoadScene(scene);
@@ -106,135 +105,10 @@ public static class World
         return SceneManager.GetActiveScene().name;
     }
 
-    static GameObject With<T>(string name) where T : Component, new()
-    {
-        GameObject gameObject = new GameObject(name);
-        gameObject.AddComponent<T>();
-        return gameObject;
-    }
-
-    static void Button<T>(string name) where T : UIElement, new()
-    {
-        GameObject button = With<Text>(name);
-        // Side by side high in front of the player, above the orbs' arcs.
-        button.transform.position = new Vector3(2 * Object.FindObjectsOfType<UIElement>().Length, 6, 3);
-        button.AddComponent<BoxCollider>();
-        dynamic element = button.AddComponent<T>();
-        element.holdTime = 1f;
-        element.progressImage = new GameObject(name + " bar").AddComponent<Image>();
-    }
-
-    static void Head(GameObject camera)
-    {
-        camera.AddComponent<PlayerController>();
-        CameraEffectFadeIn fade = camera.AddComponent<CameraEffectFadeIn>();
-        fade.fadeImage = camera.AddComponent<Image>();
-        fade.fadeTime = 1;
-    }
-
-    static void Menu()
-    {
-        Head(new GameObject("Camera"));
-        GameObject player = Engine.Prefab("Player");
-        player.AddComponent<NetworkCalls>();
-        new GameObject("Manager").AddComponent<Manager>().playerPrefab = player;
-        new GameObject("Emitter").AddComponent<NetworkCallEmitter>();
-        new GameObject("Receiver").AddComponent<NetworkCallReceiver>().box = Engine.Prefab("Box");
-        new GameObject("Bluetooth").AddComponent<HostBluetoothServer>();
-        new GameObject("Game mode").AddComponent<GameModeInfo>();
-        new GameObject("Menu").AddComponent<MenuHandler>();
-        With<Canvas>("Loading").AddComponent<PromptLoading>();
-        Button<StartGameButtonSP>("Play Solo");
-        Button<StartGameButtonMP>("Play Multiplayer");
-        Button<CouchModeButton>("Couch Mode");
-        Button<ToggleBluetooth>("Bluetooth");
-        Button<ToggleNetwork>("Network");
-        Button<ShowCreditsButton>("Show Credits");
-        With<Text>("Credits").AddComponent<Credits>().displayTime = 1;
-        With<Text>("Bluetooth description").AddComponent<DisableNetworkDescription>().activeOnBluetooth = true;
-        With<Text>("Network description").AddComponent<DisableNetworkDescription>();
-        With<Text>("Best").AddComponent<DisplayHighscore>();
-        With<Text>("Language").AddComponent<DisplaySystemLanguage>();
-        With<Text>("Title").AddComponent<Translation>().wordKey = "1.2.3";
-        With<Text>("FPS").AddComponent<FPSDisplay>().timeToCount = 0.55f;
-    }
-
     static void Game(bool single)
     {
-        GameObject tripod = new GameObject("Tripod");
-        GameObject camera = new GameObject("Camera");
-        Head(camera);
-        camera.AddComponent<CameraEffectDarken>().darkenImage = new GameObject("Darken").AddComponent<Image>();
-        camera.AddComponent<LineRenderer>();
-        BentLaser laser = camera.AddComponent<BentLaser>();
-        laser.launcher = camera.transform;
-        laser.fireStrenght = 10;
-        laser.iterations = 30;
-        laser.displayLength = 1;
-        GameObject orb = Engine.Prefab("Orb");
-        orb.AddComponent<Orb>().lifeTime = 3;
-        camera.GetComponent<PlayerController>().orb = orb;
-
-        GameObject message = With<Text>("Message");
-        GameHandler gameHandler = single ? message.AddComponent<GameHandlerSP>() : message.AddComponent<GameHandler>();
-        gameHandler.defaultMoveSpeed = mobSpeed;
-        gameHandler.startAmmunition = 10;
-        gameHandler.gameLength = 60;
-        gameHandler.messageDisplay = message.AddComponent<Canvas>();
-        gameHandler.message = message.GetComponent<Text>();
-
-        if (single)
-        {
-            SpawningAI spawningAI = new GameObject("AI").AddComponent<SpawningAI>();
-            spawningAI.spawnCost = 5;
-            spawningAI.ammunitionUpgrade = 5;
-            Button<PlayButton>("Play");
-        }
-        else
-        {
-            GameObject soundy = Engine.Prefab("Soundy");
-            soundy.AddComponent<AudioSource>();
-            Soundy sound = soundy.AddComponent<Soundy>();
-            sound.distance = 5;
-            sound.lifeTime = 3;
-            new GameObject("Sounds").AddComponent<SoundySpawning>().soundy = sound;
-        }
-
-        MobSpawning mobSpawning = new GameObject("Mobs").AddComponent<MobSpawning>();
-        mobSpawning.spawnDistance = 10;
-        mobSpawning.enemyType1 = Mob(1);
-        mobSpawning.enemyType2 = Mob(2);
-        mobSpawning.enemyType3 = Mob(3);
-        mobSpawning.enemyType4 = Mob(4);
-
-        GameObject wall = new GameObject("Wall");
-        wall.SetActive(false);
-        PowerUpSpawning powerUps = new GameObject("PowerUps").AddComponent<PowerUpSpawning>();
-        powerUps.cameraTripod = tripod;
-        powerUps.walls = new[] { wall };
-        powerUps.rotationSpeed = 90;
-        powerUps.powerUpMobSpeed = mobSpeed / 2;
-        GameObject audio = With<AudioSource>("Audio");
-        audio.AddComponent<AudioController>().powerUpSound = audio.GetComponent<AudioSource>();
-
-        Button<ReplayButton>("Replay");
-        Button<ExitButton>("Exit");
-        With<Canvas>("Exit prompt").AddComponent<PromptExit>().promptTime = 2;
-        With<Canvas>("Loading").AddComponent<PromptLoading>();
-        With<Text>("Time").AddComponent<UpdateTimerDisplay>();
-        With<Text>("Ammunition").AddComponent<UpdateAmmunitionDisplay>();
-        RotatingDisplay display = With<Text>("Display").AddComponent<RotatingDisplay>();
-        display.player = camera.transform;
-        display.rotationSpeed = 5;
-    }
-
-    static GameObject Mob(int type)
-    {
-        GameObject mob = Engine.Prefab("Monster " + type);
-        mob.AddComponent<BoxCollider>();
-        MobBehaviour behaviour = mob.AddComponent<MobBehaviour>();
-        behaviour.health = type == 4 ? 3 : 1;
-        behaviour.harmless = type == 2;
-        return mob;
+        Scenes.Game(single);
+        Find<GameHandler>().defaultMoveSpeed = mobSpeed;
+        Find<PowerUpSpawning>().powerUpMobSpeed = mobSpeed / 2;
     }
 }
