@@ -73,6 +73,12 @@ public class MenuTests
         Find<StartGameButtonSP>().Fire();
         Run(2.5f);
         Assert.True(Find<GameModeInfo>().couchMode);
+
+        // Back in the menu, whose scene holds its own copy, the kept choice is the only one.
+        Find<GameHandler>().Exit();
+        Run(2.5f);
+        Assert.Single(Object.FindObjectsOfType<GameModeInfo>());
+        Assert.Equal("Couch Mode\nOn", TextOf("Couch Mode"));
     }
 
     [Fact]
