@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Runs one timed power-up at a time. A new activation overwrites the type and timer of the running
-/// one.
+/// Runs one timed power-up at a time. A new activation ends the running one and takes its type and
+/// timer.
 /// </summary>
 public class PowerUpSpawning : MonoBehaviour
 {
@@ -65,6 +65,18 @@ public class PowerUpSpawning : MonoBehaviour
             print("PowerUp activated");
 
             audioController.PlayPowerUpSound();
+
+            // Ends a running slow-down or walls now, as their end would not run under the new type.
+            timeRemaining = 0;
+
+            if (powerUpActive && this.type == 1)
+            {
+                UpdatePowerUp1();
+            }
+            else if (powerUpActive && this.type == 3)
+            {
+                UpdatePowerUp3();
+            }
 
             this.type = type;
 
@@ -144,7 +156,8 @@ public class PowerUpSpawning : MonoBehaviour
         timeRemaining = duration;
         powerUpActive = true;
 
-        // The darkening effect is given the same duration as the walls, so both end together.
+        // The darkening effect is given the same duration as the walls, so both end together unless
+        // another power-up ends the walls first.
         FindObjectOfType<CameraEffectDarken>().Darken(duration);
 
         foreach (GameObject wall in walls)

@@ -223,6 +223,22 @@ public class GameTests
         Run(10);
         Assert.Equal(0, darken.color.a);
         Assert.False(wall.activeSelf);
+
+        // Walls and slowed monsters end even when another power-up follows before their time is up.
+        StartGame(true);
+        Find<PlayButton>().Fire();
+        Find<MobSpawning>().SpawnMob(1, 1, 0);
+        powerUps = Find<PowerUpSpawning>();
+        Run(0.1f);
+        powerUps.ActivatePowerUp(3);
+        powerUps.ActivatePowerUp(1);
+        powerUps.ActivatePowerUp(2);
+        Run(6);
+        float z = Mobs()[0].transform.position.z;
+        Run(0.1f);
+        Assert.Equal(0.1f, z - Mobs()[0].transform.position.z, 2);
+        Run(5);
+        Assert.False(powerUps.walls[0].activeSelf);
     }
 
     [Fact]
