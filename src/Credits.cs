@@ -32,8 +32,8 @@ public class Credits : MonoBehaviour
             "\nhttp://creativecommons.org/licenses/by/3.0/";
     }
 
-        // Update is called once per frame
-        void Update ()
+    // Update is called once per frame
+    void Update ()
     {
         if (playing)
         {

@@ -100,10 +100,10 @@ public class NetworkCalls : NetworkBehaviour
         receiver.UpdateAmmunition(ammunition);
     }
 
-        /// <summary>
-        /// Sent from the server to all clients, including the host's own client.
-        /// </summary>
-        [ClientRpc]
+    /// <summary>
+    /// Sent from the server to all clients, including the host's own client.
+    /// </summary>
+    [ClientRpc]
     public void RpcUpdateGaze(Vector3 gaze)
     {
         receiver.UpdateGaze(gaze);
