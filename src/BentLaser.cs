@@ -59,9 +59,9 @@ public class BentLaser : MonoBehaviour
 
             // One step of constant-acceleration motion with dt = 1 / iterations: p + v·dt +
             // ½g·dt².
-            Vector3 newPosition = lastPosition + startForce / (float)iterations + 0.5f * Physics.gravity * Mathf.Pow((1.0f / iterations), 2);
+            Vector3 newPosition = lastPosition + startForce / iterations + 0.5f * Physics.gravity * Mathf.Pow((1.0f / iterations), 2);
 
-            startForce = startForce + Physics.gravity / (float)iterations;
+            startForce = startForce + Physics.gravity / iterations;
 
             RaycastHit hit;
 
